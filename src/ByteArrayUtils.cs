@@ -1,0 +1,7 @@
+using System.Runtime.InteropServices;
+
+// ReSharper disable once CheckNamespace
+[StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
+public class ByteArrayUtils
+{
+}
