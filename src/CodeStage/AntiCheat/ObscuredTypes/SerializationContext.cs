@@ -1,0 +1,9 @@
+namespace CodeStage.AntiCheat.ObscuredTypes
+{
+	/// <summary>
+	/// Handed through every read and write of one serialization.
+	/// </summary>
+	public class SerializationContext
+	{
+	}
+}

@@ -1,0 +1,8 @@
+// Stand-in for the engine: how a texture stores its pixels.
+namespace UnityEngine
+{
+	public enum TextureFormat
+	{
+		ARGB32
+	}
+}

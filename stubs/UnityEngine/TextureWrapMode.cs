@@ -1,0 +1,8 @@
+// Stand-in for the engine: how a texture is read past its edge.
+namespace UnityEngine
+{
+	public enum TextureWrapMode
+	{
+		Clamp
+	}
+}
