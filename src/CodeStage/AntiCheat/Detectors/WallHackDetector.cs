@@ -246,7 +246,7 @@ namespace CodeStage.AntiCheat.Detectors
 
 		protected override void OnStartDetection()
 		{
-			if (Utils.InternalUtils.IsInstanceExists(Instance))
+			if (running)
 			{
 				return;
 			}
@@ -277,11 +277,14 @@ namespace CodeStage.AntiCheat.Detectors
 			StartCoroutine(DetectionRoutine());
 			// Keeps the detector object alive across scene changes once detection has started.
 			base.gameObject.AddPreventDestruction();
+			running = true;
 		}
 
 		protected override void OnStopDetection()
 		{
 			SceneManager.sceneLoaded -= OnSceneLoaded;
+			StopAllCoroutines();
+			running = false;
 		}
 
 		protected override bool IsDetectionAllowed()
