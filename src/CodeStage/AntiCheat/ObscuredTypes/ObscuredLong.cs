@@ -15,6 +15,16 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// </summary>
         private ObscuredLong(long value) : this()
         {
+            currentCryptoKey = cryptoKey;
+            hiddenValue = Encrypt(value, currentCryptoKey);
+            inited = true;
+
+            // While the detector runs, the plain copy lets InternalDecrypt notice a changed hidden value.
+            if (ObscuredCheatingDetector.IsRunning)
+            {
+                fakeValue = value;
+                fakeValueActive = true;
+            }
         }
         #endregion
 
@@ -25,6 +35,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// <param name="key">New cryptokey.</param>
         public static void SetEncryptionKey(long key)
         {
+            cryptoKey = key;
         }
 
         /// <summary>
@@ -34,8 +45,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// <returns>Encrypted value.</returns>
         public static long Encrypt(long value)
         {
-            long result = default(long);
-            return result;
+            return Encrypt(value, cryptoKey);
         }
 
         /// <summary>
@@ -45,8 +55,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// <returns>Decrypted value.</returns>
         public static long Decrypt(long value)
         {
-            long result = default(long);
-            return result;
+            return Decrypt(value, cryptoKey);
         }
 
         /// <summary>
@@ -57,8 +66,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// <returns>Encrypted value.</returns>
         public static long Encrypt(long value, long key)
         {
-            long result = default(long);
-            return result;
+            return value ^ key;
         }
 
         /// <summary>
@@ -69,8 +77,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// <returns>Decrypted value.</returns>
         public static long Decrypt(long value, long key)
         {
-            long result = default(long);
-            return result;
+            return value ^ key;
         }
 
         /// <summary>
@@ -82,7 +89,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         {
             // Preferred entry point over the private constructor, which carries a note saying not
             // to call it directly.
-            return default(ObscuredLong);
+            return new ObscuredLong(value);
         }
         #endregion
 
@@ -92,6 +99,9 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// </summary>
         public void RefreshCryptoKey()
         {
+            long decrypted = InternalDecrypt();
+            currentCryptoKey = RandomUtility.NextInRange(1, int.MaxValue);
+            hiddenValue = Encrypt(decrypted, currentCryptoKey);
         }
 
         /// <summary>
@@ -99,6 +109,8 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// </summary>
         public void ClearFakeValue()
         {
+            fakeValue = 0;
+            fakeValueActive = false;
         }
 
         /// <summary>
@@ -107,8 +119,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// <returns>Decrypted value of the obscured variable.</returns>
         public long GetDecrypted()
         {
-            long result = default(long);
-            return result;
+            return InternalDecrypt();
         }
 
         /// <summary>
@@ -117,6 +128,12 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// <param name="encrypted">Encrypted value.</param>
         public void SetEncryptedValue(long encrypted)
         {
+            // A default struct takes the current shared key, the one it reads under.
+            if (!inited)
+                currentCryptoKey = cryptoKey;
+            hiddenValue = encrypted;
+            inited = true;
+            ClearFakeValue();
         }
 
         /// <summary>
@@ -125,8 +142,8 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// <returns>Encrypted value.</returns>
         public long GetEncrypted()
         {
-            long result = default(long);
-            return result;
+            InternalDecrypt();
+            return hiddenValue;
         }
 
         /// <summary>
@@ -136,7 +153,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         {
             // Lets plain long values be assigned straight into ObscuredLong fields. Each such
             // assignment produces a fresh protected value rather than changing an existing one.
-            return default(ObscuredLong);
+            return Create(value);
         }
 
         /// <summary>
@@ -148,8 +165,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         {
             // Implicit, so any ObscuredLong can flow into arithmetic or APIs that take a long.
             // Every such use goes through decryption.
-            long result = default(long);
-            return result;
+            return value.InternalDecrypt();
         }
 
         /// <summary>
@@ -159,7 +175,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// </summary>
         public static ObscuredLong operator ++(ObscuredLong input)
         {
-            return default(ObscuredLong);
+            return Create(input.InternalDecrypt() + 1);
         }
 
         /// <summary>
@@ -168,7 +184,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// </summary>
         public static ObscuredLong operator --(ObscuredLong input)
         {
-            return default(ObscuredLong);
+            return Create(input.InternalDecrypt() - 1);
         }
 
         /// <summary>
@@ -179,8 +195,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         {
             // Must agree with Equals. Two instances holding the same plain value but different
             // keys have to hash alike, or dictionary and set lookups will miss.
-            int result = default(int);
-            return result;
+            return InternalDecrypt().GetHashCode();
         }
 
         /// <summary>
@@ -189,7 +204,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// <returns>Returns string representation of the ObscuredLong value.</returns>
         public override string ToString()
         {
-            return null;
+            return InternalDecrypt().ToString();
         }
 
         /// <summary>
@@ -197,7 +212,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// </summary>
         public string ToString2(string format)
         {
-            return null;
+            return InternalDecrypt().ToString(format);
         }
 
         /// <summary>
@@ -205,7 +220,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// </summary>
         public string ToString3(IFormatProvider provider)
         {
-            return null;
+            return InternalDecrypt().ToString(provider);
         }
 
         /// <summary>
@@ -214,7 +229,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// <returns>Returns string representation of the ObscuredLong value.</returns>
         public string ToString(string format, IFormatProvider provider)
         {
-            return null;
+            return InternalDecrypt().ToString(format, provider);
         }
         #endregion
         #region comparison
@@ -225,8 +240,9 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// <returns>Returns true if object equals to the secure long.</returns>
         public override bool Equals(object o)
         {
-            bool result = default(bool);
-            return result;
+            if (o is ObscuredLong)
+                return Equals((ObscuredLong)o);
+            return o is long && InternalDecrypt() == (long)o;
         }
 
         /// <summary>
@@ -236,8 +252,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// <returns>Returns true if encrypted longs are equal.</returns>
         public bool Equals(ObscuredLong other)
         {
-            bool result = default(bool);
-            return result;
+            return InternalDecrypt() == other.InternalDecrypt();
         }
 
         /// <summary>
@@ -247,8 +262,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// <returns>Returns zero if encrypted longs are equal. Less than zero if current instance is less than other. Greater than zero if current instance is greater than other.</returns>
         public int CompareTo(ObscuredLong other)
         {
-            int result = default(int);
-            return result;
+            return CompareTo(other.InternalDecrypt());
         }
 
         /// <summary>
@@ -257,8 +271,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// </summary>
         public int CompareTo(long other)
         {
-            int result = default(int);
-            return result;
+            return InternalDecrypt().CompareTo(other);
         }
 
         /// <summary>
@@ -268,8 +281,16 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// <returns>Returns zero if encrypted longs are equal. Less than zero if current instance is less than other. Greater than zero if current instance is greater than other.</returns>
         public int CompareTo(object other)
         {
-            int result = default(int);
-            return result;
+            if (other == null)
+                throw new ArgumentNullException("other");
+
+            if (!(other is ObscuredLong) && !(other is long))
+                throw new ArgumentException("Argument should be long or CodeStage.AntiCheat.ObscuredTypes.ObscuredLong");
+
+            if (other is ObscuredLong)
+                return CompareTo((ObscuredLong)other);
+
+            return CompareTo((long)other);
         }
         #endregion
 
@@ -285,6 +306,8 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             /// </summary>
             public void Write(ref DataWriter writer, ObscuredLong value, SerializationContext context)
             {
+                foreach (byte data in BitConverter.GetBytes(value.InternalDecrypt()))
+                    writer.WriteByte(data, context);
             }
 
             /// <summary>
@@ -294,7 +317,10 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             {
                 // Must read fields in exactly the order Write emits them, or every field after the
                 // first mismatch is misread.
-                return default(ObscuredLong);
+                byte[] data = new byte[sizeof(long)];
+                for (int i = 0; i < data.Length; i++)
+                    data[i] = reader.ReadByte(context);
+                return BitConverter.ToInt64(data, 0);
             }
         }
         #endregion
@@ -305,7 +331,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// Saved objects therefore keep their own key in currentCryptoKey instead of relying on
         /// this one.
         /// </summary>
-        private static long cryptoKey;
+        private static long cryptoKey = 444442;
 
         /// <summary>
         /// The key this particular value was encrypted with. It is serialized alongside hiddenValue
@@ -348,8 +374,20 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// </summary>
         private long InternalDecrypt()
         {
-            long result = default(long);
-            return result;
+            // A default struct reads as 0 under the current shared key.
+            if (!inited)
+            {
+                currentCryptoKey = cryptoKey;
+                hiddenValue = Encrypt(0);
+                inited = true;
+            }
+
+            long decrypted = Decrypt(hiddenValue, currentCryptoKey);
+
+            if (ObscuredCheatingDetector.IsAvailable && fakeValueActive && decrypted != fakeValue)
+                ObscuredCheatingDetector.Instance.NotifyThreatDetected();
+
+            return decrypted;
         }
         #endregion
     }
