@@ -17,6 +17,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// <param name="key">New cryptokey.</param>
         public static void SetEncryptionKey(string key)
         {
+            cryptoKey = key;
         }
 
         /// <summary>
@@ -26,7 +27,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// <returns>Encrypted value.</returns>
         public static string Encrypt(string value)
         {
-            return null;
+            return Encrypt(value, cryptoKey);
         }
 
         /// <summary>
@@ -37,7 +38,12 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// <returns>Encrypted value.</returns>
         public static string Encrypt(string value, string key)
         {
-            return null;
+            // Each character is combined with the key's characters in turn; the same call with the
+            // same key reverses it.
+            char[] result = new char[value.Length];
+            for (int i = 0; i < value.Length; i++)
+                result[i] = (char)(value[i] ^ key[i % key.Length]);
+            return new string(result);
         }
 
         /// <summary>
@@ -47,7 +53,23 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// <returns>Protected value.</returns>
         public static ObscuredString Create(string value)
         {
-            return null;
+            if (value == null)
+                return null;
+
+            ObscuredString result = new ObscuredString
+            {
+                currentCryptoKey = cryptoKey,
+                hiddenValue = InternalEncrypt(value),
+                inited = true
+            };
+
+            // While the detector runs, the plain copy lets InternalDecrypt notice a changed hidden value.
+            if (ObscuredCheatingDetector.IsRunning)
+            {
+                result.fakeValue = value;
+                result.fakeValueActive = true;
+            }
+            return result;
         }
         #endregion
 
@@ -57,6 +79,9 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// </summary>
         public void RefreshCryptoKey()
         {
+            string decrypted = InternalDecrypt();
+            currentCryptoKey = RandomUtility.NextInt().ToString();
+            hiddenValue = InternalEncrypt(decrypted, currentCryptoKey);
         }
 
         /// <summary>
@@ -64,6 +89,8 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// </summary>
         public void ClearFakeValue()
         {
+            fakeValue = null;
+            fakeValueActive = false;
         }
 
         /// <summary>
@@ -72,7 +99,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// <returns>Decrypted value of the obscured variable.</returns>
         public string GetDecrypted()
         {
-            return null;
+            return InternalDecrypt();
         }
 
         /// <summary>
@@ -81,6 +108,12 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// <param name="encrypted">Encrypted value.</param>
         public void SetEncryptedValue(string encrypted)
         {
+            // An object that was never set up takes the current shared key, the one it reads under.
+            if (!inited)
+                currentCryptoKey = cryptoKey;
+            hiddenValue = InternalEncryptRaw(encrypted);
+            inited = true;
+            ClearFakeValue();
         }
 
         /// <summary>
@@ -89,7 +122,8 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// <returns>Encrypted value.</returns>
         public string GetEncrypted()
         {
-            return null;
+            InternalDecrypt();
+            return DecryptBytes(hiddenValue);
         }
         #endregion
 
@@ -100,11 +134,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public int Length
         {
             // Length is that of the decrypted text, not of the encrypted byte array.
-            get
-            {
-                int result = default(int);
-                return result;
-            }
+            get { return InternalDecrypt().Length; }
         }
         #endregion
 
@@ -116,7 +146,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         {
             // Runs on every string assignment into an ObscuredString field. A null input needs a
             // defined result here.
-            return null;
+            return Create(value);
         }
 
         /// <summary>
@@ -127,7 +157,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             // Implicit, so an ObscuredString can be passed wherever a string is expected, and each
             // such use goes through decryption. The argument may be null because this is a
             // reference type.
-            return null;
+            return ReferenceEquals(value, null) ? null : value.InternalDecrypt();
         }
 
         /// <summary>
@@ -136,8 +166,13 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// </summary>
         public static bool AreEqual(ObscuredString a, ObscuredString b)
         {
-            bool result = default(bool);
-            return result;
+            if (ReferenceEquals(a, b))
+                return true;
+
+            if (ReferenceEquals(a, null) || ReferenceEquals(b, null))
+                return false;
+
+            return a.InternalDecrypt() == b.InternalDecrypt();
         }
 
         /// <summary>
@@ -146,8 +181,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// </summary>
         public static bool operator ==(ObscuredString a, ObscuredString b)
         {
-            bool result = default(bool);
-            return result;
+            return AreEqual(a, b);
         }
 
         /// <summary>
@@ -168,8 +202,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         {
             // Must stay consistent with Equals and ==. Equal texts encrypted under different keys
             // must produce the same hash.
-            int result = default(int);
-            return result;
+            return InternalDecrypt().GetHashCode();
         }
 
         /// <summary>
@@ -178,7 +211,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// <returns>Returns string representation of the ObscuredString value.</returns>
         public override string ToString()
         {
-            return null;
+            return InternalDecrypt();
         }
 
         /// <summary>
@@ -188,8 +221,9 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// <returns>Returns true if object equals to the secure string.</returns>
         public override bool Equals(object o)
         {
-            bool result = default(bool);
-            return result;
+            if (o is ObscuredString)
+                return AreEqual(this, (ObscuredString)o);
+            return o is string && InternalDecrypt() == (string)o;
         }
 
         /// <summary>
@@ -199,8 +233,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// <returns>Returns true if encrypted strings are equal.</returns>
         public bool IsEqualTo(ObscuredString value)
         {
-            bool result = default(bool);
-            return result;
+            return AreEqual(this, value);
         }
 
         /// <summary>
@@ -211,8 +244,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// <returns>Returns true if encrypted strings are equal.</returns>
         public bool IsEqualTo(ObscuredString value, StringComparison comparisonType)
         {
-            bool result = default(bool);
-            return result;
+            return !ReferenceEquals(value, null) && string.Equals(InternalDecrypt(), value.InternalDecrypt(), comparisonType);
         }
 
         /// <summary>
@@ -222,8 +254,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// <returns>Returns zero if encrypted strings are equal. Less than zero if current instance is less than other. Greater than zero if current instance is greater than other.</returns>
         public int CompareTo(ObscuredString other)
         {
-            int result = default(int);
-            return result;
+            return CompareTo((string)other);
         }
 
         /// <summary>
@@ -232,8 +263,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// </summary>
         public int CompareTo(string other)
         {
-            int result = default(int);
-            return result;
+            return string.CompareOrdinal(InternalDecrypt(), other);
         }
 
         /// <summary>
@@ -243,8 +273,16 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// <returns>Returns zero if encrypted strings are equal. Less than zero if current instance is less than other. Greater than zero if current instance is greater than other.</returns>
         public int CompareTo(object other)
         {
-            int result = default(int);
-            return result;
+            if (other == null)
+                throw new ArgumentNullException("other");
+
+            if (!(other is ObscuredString) && !(other is string))
+                throw new ArgumentException("Argument should be string or CodeStage.AntiCheat.ObscuredTypes.ObscuredString");
+
+            if (other is ObscuredString)
+                return CompareTo((ObscuredString)other);
+
+            return CompareTo((string)other);
         }
         #endregion
 
@@ -260,6 +298,13 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             /// </summary>
             public void Write(ref DataWriter writer, ObscuredString value, SerializationContext context)
             {
+                // The byte count comes first, -1 standing for null; then the characters' bytes.
+                byte[] data = ReferenceEquals(value, null) ? null : InternalEncryptRaw(value.InternalDecrypt());
+                foreach (byte lengthByte in BitConverter.GetBytes(data == null ? -1 : data.Length))
+                    writer.WriteByte(lengthByte, context);
+                if (data != null)
+                    foreach (byte dataByte in data)
+                        writer.WriteByte(dataByte, context);
             }
 
             /// <summary>
@@ -269,7 +314,17 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             {
                 // Must consume fields in the same order Write produces them. A null written by
                 // Write needs a matching representation here.
-                return null;
+                byte[] lengthBytes = new byte[sizeof(int)];
+                for (int i = 0; i < lengthBytes.Length; i++)
+                    lengthBytes[i] = reader.ReadByte(context);
+                int length = BitConverter.ToInt32(lengthBytes, 0);
+                if (length < 0)
+                    return null;
+
+                byte[] data = new byte[length];
+                for (int i = 0; i < length; i++)
+                    data[i] = reader.ReadByte(context);
+                return DecryptBytes(data);
             }
         }
         #endregion
@@ -279,7 +334,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// Static and therefore shared by all instances and not serialized by Unity. Each object's
         /// own key is kept in currentCryptoKey.
         /// </summary>
-        private static string cryptoKey;
+        private static string cryptoKey = "4441";
 
         /// <summary>
         /// The key this instance's bytes were encrypted with. It is stored next to hiddenValue so
@@ -318,7 +373,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// </summary>
         private static byte[] InternalEncrypt(string value)
         {
-            return null;
+            return InternalEncrypt(value, cryptoKey);
         }
 
         /// <summary>
@@ -326,7 +381,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// </summary>
         private static byte[] InternalEncrypt(string value, string key)
         {
-            return null;
+            return InternalEncryptRaw(Encrypt(value, key));
         }
 
         /// <summary>
@@ -334,7 +389,20 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// </summary>
         private string InternalDecrypt()
         {
-            return null;
+            // An object that was never set up reads as an empty string under the current shared key.
+            if (!inited)
+            {
+                currentCryptoKey = cryptoKey;
+                hiddenValue = InternalEncrypt(string.Empty);
+                inited = true;
+            }
+
+            string decrypted = Encrypt(DecryptBytes(hiddenValue), currentCryptoKey);
+
+            if (ObscuredCheatingDetector.IsAvailable && fakeValueActive && decrypted != fakeValue)
+                ObscuredCheatingDetector.Instance.NotifyThreatDetected();
+
+            return decrypted;
         }
 
         /// <summary>
@@ -342,7 +410,9 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// </summary>
         private static byte[] InternalEncryptRaw(string value)
         {
-            return null;
+            byte[] bytes = new byte[value.Length * sizeof(char)];
+            Buffer.BlockCopy(value.ToCharArray(), 0, bytes, 0, bytes.Length);
+            return bytes;
         }
 
         /// <summary>
@@ -350,7 +420,9 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// </summary>
         private static string DecryptBytes(byte[] encryptedBytes)
         {
-            return null;
+            char[] chars = new char[encryptedBytes.Length / sizeof(char)];
+            Buffer.BlockCopy(encryptedBytes, 0, chars, 0, chars.Length * sizeof(char));
+            return new string(chars);
         }
 
         /// <summary>
@@ -360,7 +432,14 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         {
             // Compares arrays element by element, so two distinct arrays holding the same bytes
             // count as equal.
-            return false;
+            if (first.Length != second.Length)
+                return false;
+
+            for (int i = 0; i < first.Length; i++)
+                if (first[i] != second[i])
+                    return false;
+
+            return true;
         }
         #endregion
     }
