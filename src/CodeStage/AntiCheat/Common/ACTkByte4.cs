@@ -11,7 +11,7 @@ namespace CodeStage.AntiCheat.Common
         public byte ThirdByte;
 
         public byte FourthByte;
-        public void Reset() { }
-        public void Flush() { }
+        public void Reset() { this = default(ACTkByte4); }
+        public void Flush() { Reset(); }
     }
 }

@@ -16,7 +16,7 @@ namespace CodeStage.AntiCheat.Common
         public byte SeventhByte;
 
         public byte EighthByte;
-        public void Reset() { }
-        public void Flush() { }
+        public void Reset() { this = default(ACTkByte8); }
+        public void Flush() { Reset(); }
     }
 }
