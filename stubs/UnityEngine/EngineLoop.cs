@@ -14,12 +14,8 @@ namespace UnityEngine
 		/// </summary>
 		public static void RunFrame()
 		{
-			foreach (MonoBehaviour behaviour in Behaviours())
-				if (behaviour && behaviour.enabled && behaviour.gameObject.activeSelf)
-					Send(behaviour, "FixedUpdate");
-			foreach (MonoBehaviour behaviour in Behaviours())
-				if (behaviour && behaviour.enabled && behaviour.gameObject.activeSelf)
-					Send(behaviour, "Update");
+			SendToActive("FixedUpdate");
+			SendToActive("Update");
 			ResumeCoroutines(false);
 			ResumeCoroutines(true);
 			Time.frameCount++;
@@ -34,6 +30,13 @@ namespace UnityEngine
 				BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
 			if (method != null)
 				method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null);
+		}
+
+		private static void SendToActive(string message)
+		{
+			foreach (MonoBehaviour behaviour in Behaviours())
+				if (behaviour && behaviour.enabled && behaviour.gameObject.activeSelf)
+					Send(behaviour, message);
 		}
 
 		private static void ResumeCoroutines(bool endOfFrame)

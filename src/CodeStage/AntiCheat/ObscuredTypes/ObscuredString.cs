@@ -299,7 +299,8 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             public void Write(ref DataWriter writer, ObscuredString value, SerializationContext context)
             {
                 // The byte count comes first, -1 standing for null; then the characters' bytes.
-                byte[] data = ReferenceEquals(value, null) ? null : InternalEncryptRaw(value.InternalDecrypt());
+                string text = value;
+                byte[] data = text == null ? null : InternalEncryptRaw(text);
                 foreach (byte lengthByte in BitConverter.GetBytes(data == null ? -1 : data.Length))
                     writer.WriteByte(lengthByte, context);
                 if (data != null)
