@@ -166,6 +166,16 @@ namespace CodeStage.AntiCheat.Detectors
 		protected override void OnDestroy()
 		{
 			base.OnDestroy();
+			if (renderTexture != null)
+			{
+				RenderTexture.ReleaseTemporary(renderTexture);
+			}
+			Destroy(testCube);
+			Destroy(cameraObject);
+			Destroy(inputDetectorGameObject);
+			Destroy(solidTexture);
+			Destroy(wireframeTexture);
+			Destroy(quadMaterial);
 
 			Instance = null;
 		}
@@ -410,7 +420,7 @@ namespace CodeStage.AntiCheat.Detectors
 			int[] triangles = new int[6] { 0, 1, 2, 3, 1, 0 };
 			Vector2[] uv = new Vector2[4]
 			{
-			new Vector2(0f, 0.25f),
+			new Vector2(0f, 0f),
 			new Vector2(1f, 1f),
 			new Vector2(1f, 0f),
 			new Vector2(0f, 1f)
@@ -443,6 +453,7 @@ namespace CodeStage.AntiCheat.Detectors
 			// A temporary texture is sized to the current screen, with a 32-bit depth buffer. It
 			// must later go back through ReleaseTemporary, not Destroy.
 			renderTexture = RenderTexture.GetTemporary(Screen.width, Screen.height, 32);
+			cam.targetTexture = renderTexture;
 			if ((bool)inputDetectorGameObject && renderTexture != null)
 			{
 				inputDetectorGameObject.SetActive(value: false);
