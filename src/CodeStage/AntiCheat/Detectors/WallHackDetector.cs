@@ -567,23 +567,23 @@ namespace CodeStage.AntiCheat.Detectors
 		{
 			// The leading slash limits the search to root-level objects, which is where these
 			// service objects are created.
-			GameObject gameObject = GameObject.Find("/ACTkWallHackCameraQuad");
-			if (gameObject != null)
+			GameObject leftover = GameObject.Find("/ACTkWallHackCameraQuad");
+			if (leftover != null)
 			{
 				Debug.LogError("Wall Hack Detector: DestroyImmediate found camera quad and these leftovers will break the RenderTextures! Only one instance of Wall Hack Detector cheat protection should run concurrently.");
-				DestroyImmediate(gameObject);
+				DestroyImmediate(leftover);
 			}
-			gameObject = GameObject.Find("/ACTkWallHackTestCube");
-			if (gameObject != null)
+			leftover = GameObject.Find("/ACTkWallHackTestCube");
+			if (leftover != null)
 			{
 				Debug.LogError("Wall Hack Detector: DestroyImmediate found test cube! Only one instance of Wall Hack Detector cheat protection should run concurrently.");
-				DestroyImmediate(gameObject);
+				DestroyImmediate(leftover);
 			}
-			gameObject = GameObject.Find("/ACTkWallHackInputDetector");
-			if (gameObject != null)
+			leftover = GameObject.Find("/ACTkWallHackInputDetector");
+			if (leftover != null)
 			{
 				Debug.LogError("Wall Hack Detector: DestroyImmediate found input detector! Only one instance of Wall Hack Detector cheat protection should run concurrently.");
-				DestroyImmediate(gameObject);
+				DestroyImmediate(leftover);
 			}
 		}
 
@@ -591,8 +591,8 @@ namespace CodeStage.AntiCheat.Detectors
 		{
 			if (checkWireframe || checkRaycast)
 			{
-				Color32[] array = CachedData.Get<Color32[]>(1);
-				if (array != null && (checkWireframe || testCube != null))
+				Color32[] cachedPixels = CachedData.Get<Color32[]>(1);
+				if (cachedPixels != null && (checkWireframe || testCube != null))
 				{
 					// Point filtering and clamping keep the pixels that are read back exact, with
 					// no blending between neighbours.
@@ -615,25 +615,25 @@ namespace CodeStage.AntiCheat.Detectors
 					// go into it.
 					RenderTexture.active = null;
 					tex.GetRawTextureData();
-					Color32[] array2;
+					Color32[] pixels;
 					if (Application.isEditor)
 					{
-						array2 = tex.GetPixels32();
+						pixels = tex.GetPixels32();
 						CachedData.Store(3, tex);
-						CachedData.Store(1, array2);
+						CachedData.Store(1, pixels);
 					}
 					else
 					{
 						tex.GetRawTextureData();
-						array2 = tex.GetPixels32();
+						pixels = tex.GetPixels32();
 					}
 					if (checkWireframe)
 					{
 						// Indexes the cached array with the current array's length, so the cached
 						// array must be at least as long as the one just read.
-						for (int i = 0; i < array2.Length; i++)
+						for (int i = 0; i < pixels.Length; i++)
 						{
-							if (ColorsDiffer(array2[i], array[i], 1))
+							if (ColorsDiffer(pixels[i], cachedPixels[i], 1))
 							{
 								return true;
 							}
@@ -642,28 +642,28 @@ namespace CodeStage.AntiCheat.Detectors
 					if (checkRaycast && testCube != null)
 					{
 						Vector3 position = testCube.transform.position;
-						Vector2[] array3 = CachedData.Get<Vector2[]>(2);
+						Vector2[] cubeCorners = CachedData.Get<Vector2[]>(2);
 						// The corners are projected once and cached. If the cube or the camera
 						// moves afterwards, these points stay at their first positions.
-						if (array3 == null)
+						if (cubeCorners == null)
 						{
-							array3 = new Vector2[4];
+							cubeCorners = new Vector2[4];
 							// These are the corners of a unit cube's face at z - 0.5 around the
 							// cube centre, converted to viewport space, where 0..1 maps onto the
 							// texture size.
-							array3[0] = cam.WorldToViewportPoint(new Vector3(position.x - 0.5f, position.y - 0.5f, position.z - 0.5f));
-							array3[1] = cam.WorldToViewportPoint(new Vector3(position.x + 0.5f, position.y + 0.5f, position.z - 0.5f));
-							array3[2] = cam.WorldToViewportPoint(new Vector3(position.x - 0.5f, position.y + 0.5f, position.z - 0.5f));
-							array3[3] = cam.WorldToViewportPoint(new Vector3(position.x + 0.5f, position.y - 0.5f, position.z - 0.5f));
-							CachedData.Store(2, array3);
+							cubeCorners[0] = cam.WorldToViewportPoint(new Vector3(position.x - 0.5f, position.y - 0.5f, position.z - 0.5f));
+							cubeCorners[1] = cam.WorldToViewportPoint(new Vector3(position.x + 0.5f, position.y + 0.5f, position.z - 0.5f));
+							cubeCorners[2] = cam.WorldToViewportPoint(new Vector3(position.x - 0.5f, position.y + 0.5f, position.z - 0.5f));
+							cubeCorners[3] = cam.WorldToViewportPoint(new Vector3(position.x + 0.5f, position.y - 0.5f, position.z - 0.5f));
+							CachedData.Store(2, cubeCorners);
 						}
 						// Each of the four projected corners adds 1 when its pixel is exactly
 						// Color.cyan, so detections ranges from 0 to 4. Any hit stamps
 						// lastDetectionFrame, which Update relies on.
-						detections = (tex.GetPixel((int)(array3[0].x * (float)renderTexture.width), (int)(array3[0].y * (float)renderTexture.height)) == Color.cyan) ? 1 : 0;
-						detections += ((tex.GetPixel((int)(array3[1].x * (float)renderTexture.width), (int)(array3[1].y * (float)renderTexture.height)) == Color.cyan) ? 1 : 0);
-						detections += ((tex.GetPixel((int)(array3[2].x * (float)renderTexture.width), (int)(array3[2].y * (float)renderTexture.height)) == Color.cyan) ? 1 : 0);
-						detections += ((tex.GetPixel((int)(array3[3].x * (float)renderTexture.width), (int)(array3[3].y * (float)renderTexture.height)) == Color.cyan) ? 1 : 0);
+						detections = (tex.GetPixel((int)(cubeCorners[0].x * (float)renderTexture.width), (int)(cubeCorners[0].y * (float)renderTexture.height)) == Color.cyan) ? 1 : 0;
+						detections += ((tex.GetPixel((int)(cubeCorners[1].x * (float)renderTexture.width), (int)(cubeCorners[1].y * (float)renderTexture.height)) == Color.cyan) ? 1 : 0);
+						detections += ((tex.GetPixel((int)(cubeCorners[2].x * (float)renderTexture.width), (int)(cubeCorners[2].y * (float)renderTexture.height)) == Color.cyan) ? 1 : 0);
+						detections += ((tex.GetPixel((int)(cubeCorners[3].x * (float)renderTexture.width), (int)(cubeCorners[3].y * (float)renderTexture.height)) == Color.cyan) ? 1 : 0);
 						if (detections > 0)
 						{
 							lastDetectionFrame = Time.frameCount;
@@ -677,10 +677,10 @@ namespace CodeStage.AntiCheat.Detectors
 
 		private static Color32 GetRandomCachedPixel()
 		{
-			Color32[] array = CachedData.Get<Color32[]>(1);
+			Color32[] cachedPixels = CachedData.Get<Color32[]>(1);
 			// Random.Range with int arguments excludes its upper bound, so the index stays below
 			// Length. The array must be non-empty.
-			return array[UnityEngine.Random.Range(0, array.Length)];
+			return cachedPixels[UnityEngine.Random.Range(0, cachedPixels.Length)];
 		}
 
 		private static bool ColorsDiffer(Color32 current, Color32 cached, int tolerance)
