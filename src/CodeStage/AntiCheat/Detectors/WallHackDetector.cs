@@ -265,7 +265,7 @@ namespace CodeStage.AntiCheat.Detectors
 			{
 				throw new NotSupportedException("Wall Hack Detector is not supported on the WebGL!");
 			}
-			if (!Utils.InternalUtils.CanAccessCamera())
+			if (!InternalUtils.CanAccessCamera())
 			{
 				return;
 			}
@@ -286,7 +286,7 @@ namespace CodeStage.AntiCheat.Detectors
 			StartCoroutine(RenderRoutine());
 			StartCoroutine(DetectionRoutine());
 			// Keeps the detector object alive across scene changes once detection has started.
-			base.gameObject.AddPreventDestruction();
+			gameObject.AddPreventDestruction();
 			running = true;
 		}
 
@@ -390,7 +390,7 @@ namespace CodeStage.AntiCheat.Detectors
 			// Destroy is deferred to the end of the frame, so the collider is disabled first to
 			// keep it out of physics until then.
 			boxCollider.enabled = false;
-			UnityEngine.Object.Destroy(boxCollider);
+			Destroy(boxCollider);
 			testCubeRenderer = testCube.AddComponent<MeshRenderer>();
 		}
 
@@ -454,7 +454,7 @@ namespace CodeStage.AntiCheat.Detectors
 			// must later go back through ReleaseTemporary, not Destroy.
 			renderTexture = RenderTexture.GetTemporary(Screen.width, Screen.height, 32);
 			cam.targetTexture = renderTexture;
-			if ((bool)inputDetectorGameObject && renderTexture != null)
+			if (inputDetectorGameObject && renderTexture != null)
 			{
 				inputDetectorGameObject.SetActive(value: false);
 				// Toggling off and then on re-runs the object's enable callbacks against the new
@@ -553,7 +553,7 @@ namespace CodeStage.AntiCheat.Detectors
 		private void InitCharacterController()
 		{
 			cc = gameObject.GetComponent<CharacterController>();
-			if ((bool)cc)
+			if (cc)
 			{
 				// Snapshots the controller flags as 1 or 0 so later values can be compared against
 				// them.
@@ -660,10 +660,10 @@ namespace CodeStage.AntiCheat.Detectors
 						// Each of the four projected corners adds 1 when its pixel is exactly
 						// Color.cyan, so detections ranges from 0 to 4. Any hit stamps
 						// lastDetectionFrame, which Update relies on.
-						detections = (tex.GetPixel((int)(cubeCorners[0].x * (float)renderTexture.width), (int)(cubeCorners[0].y * (float)renderTexture.height)) == Color.cyan) ? 1 : 0;
-						detections += ((tex.GetPixel((int)(cubeCorners[1].x * (float)renderTexture.width), (int)(cubeCorners[1].y * (float)renderTexture.height)) == Color.cyan) ? 1 : 0);
-						detections += ((tex.GetPixel((int)(cubeCorners[2].x * (float)renderTexture.width), (int)(cubeCorners[2].y * (float)renderTexture.height)) == Color.cyan) ? 1 : 0);
-						detections += ((tex.GetPixel((int)(cubeCorners[3].x * (float)renderTexture.width), (int)(cubeCorners[3].y * (float)renderTexture.height)) == Color.cyan) ? 1 : 0);
+						detections = (tex.GetPixel((int)(cubeCorners[0].x * renderTexture.width), (int)(cubeCorners[0].y * renderTexture.height)) == Color.cyan) ? 1 : 0;
+						detections += ((tex.GetPixel((int)(cubeCorners[1].x * renderTexture.width), (int)(cubeCorners[1].y * renderTexture.height)) == Color.cyan) ? 1 : 0);
+						detections += ((tex.GetPixel((int)(cubeCorners[2].x * renderTexture.width), (int)(cubeCorners[2].y * renderTexture.height)) == Color.cyan) ? 1 : 0);
+						detections += ((tex.GetPixel((int)(cubeCorners[3].x * renderTexture.width), (int)(cubeCorners[3].y * renderTexture.height)) == Color.cyan) ? 1 : 0);
 						if (detections > 0)
 						{
 							lastDetectionFrame = Time.frameCount;
