@@ -174,7 +174,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 			return DecryptIntWithKey(hiddenValue, currentCryptoKey);
 		}
 		
-		private bool InternalCheatFlag()
+		private bool InternalDecrypt()
 		{
 			bool result;
 
@@ -223,7 +223,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 			// With a detector present, reads go through the path that catches decryption failures
 			// and reports them.
 			if (ObscuredCheatingDetector.Instance != null)
-				return value.InternalCheatFlag();
+				return value.InternalDecrypt();
 
 			return value.DecryptValue();
 		}
