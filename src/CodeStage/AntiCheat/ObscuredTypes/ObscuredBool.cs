@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using CodeStage.AntiCheat.Common;
-using CodeStage.AntiCheat.Exceptions;
 using UnityEngine;
 using UnityEngine.Serialization;
 
