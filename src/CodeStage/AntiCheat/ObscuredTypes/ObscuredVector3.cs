@@ -274,22 +274,18 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		private float InternalDecryptField(int idx)
 		{
 			float value;
-			int hiddenValueItem;
 
 			if (idx == 0)
 			{
 				value = ObscuredFloat.Decrypt(hiddenValue.x, currentCryptoKey);
-				hiddenValueItem = hiddenValue.x;
 			}
 			else if (idx == 1)
 			{
 				value = ObscuredFloat.Decrypt(hiddenValue.y, currentCryptoKey);
-				hiddenValueItem = hiddenValue.y;
 			}
 			else
 			{
 				value = ObscuredFloat.Decrypt(hiddenValue.z, currentCryptoKey);
-				hiddenValueItem = hiddenValue.z;
 			}
 
 			// check for user's mistakes - ideally there is no conditions under which this one could be true
