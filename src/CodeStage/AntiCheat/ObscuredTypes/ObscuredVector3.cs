@@ -30,7 +30,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		private bool fakeValueActive;
 
 		private static int cryptoKey = 120208;
-		private static readonly Vector3 zero = new Vector3(0, 0, 0);
+		private static readonly Vector3 zero = Vector3.zero;
 
 		private ObscuredVector3(Vector3 value)
 		{
